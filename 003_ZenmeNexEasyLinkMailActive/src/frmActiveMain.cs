@@ -462,7 +462,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
         private void txtSerialNo_KeyDown(object sender, KeyEventArgs e) {
             try {
 
-                if (e.Control && e.KeyValue == 86 && Clipboard.GetText().Trim().Replace("-", "").Length == 25) {
+                if (e.Control && e.KeyCode == Keys.V && Clipboard.GetText().Trim().Replace("-", "").Length == 25) {
                     //Ctrl + V
                     this.isCopy = true;
 

@@ -1,0 +1,105 @@
+using System;
+using System.Resources;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+using ZenmeNex.EasyLinkMail.Active;
+
+namespace Tests {
+    /// <summary>The activation wizard, opened as the add-in opens it.</summary>
+    public class ActiveTests {
+        private readonly string regKey = @"Software\ZenmeNex\Test" + Guid.NewGuid().ToString("N") + @"\";
+        private frmActiveMain wizard;
+
+        private void Open(params Action[] steps) {
+            Action[] all = new Action[steps.Length + 1];
+            all[0] = () => wizard = Ui.Top<frmActiveMain>();
+            steps.CopyTo(all, 1);
+            Ui.Run(() => ActiveClass.ActiveProduct(typeof(ActiveClass).Assembly.Location, "ELMCP", regKey), all);
+        }
+
+        private static string Message(string id) {
+            return new ResourceManager("ZenmeNex.EasyLinkMail.Active.Message", typeof(ActiveClass).Assembly).GetString(id);
+        }
+
+        private TextBox Box(int n) {
+            return Ui.Get<TextBox>(wizard, "txtSerialNo" + n);
+        }
+
+        private void TypeSerial(string serial) {
+            for (int i = 0; i < 5; i++) Box(i + 1).Text = serial.Substring(i * 5, 5);
+        }
+
+        private void ClickNext() {
+            Ui.Get<Button>(wizard, "btnNext").PerformClick();
+        }
+
+        [Fact]
+        public void OpensOnStepOneAndCancelCloses() {
+            Open(() => {
+                Assert.True(Ui.Get<Panel>(wizard, "Step1").Visible);
+                Assert.False(Ui.Get<Panel>(wizard, "Step2").Visible);
+                Assert.False(Ui.Get<Button>(wizard, "btnNext").Enabled);
+                Assert.Contains("\r\n", Ui.Get<Label>(wizard, "Label1").Text);
+                Assert.DoesNotContain("$$", Ui.Get<Label>(wizard, "Label14").Text);
+                Ui.Get<Button>(wizard, "CancelFormButton").PerformClick();
+            });
+            Assert.False(wizard.Visible);
+        }
+
+        [Fact]
+        public void SerialBoxesMoveOnAndEnableNext() {
+            Open(() => {
+                Box(1).Text = "ABCDE";
+                Assert.Same(Box(2), wizard.ActiveControl);
+                Box(2).Text = "FGHIJ";
+                Box(3).Text = "KLMNO";
+                Box(4).Text = "PQRST";
+                Assert.False(Ui.Get<Button>(wizard, "btnNext").Enabled);
+                Box(5).Text = "UVWXY";
+                Assert.True(Ui.Get<Button>(wizard, "btnNext").Enabled);
+                Box(3).Text = "KLM";
+                Assert.False(Ui.Get<Button>(wizard, "btnNext").Enabled);
+                Box(3).Text = "";
+                Ui.Raise(Box(3), "OnKeyDown", new KeyEventArgs(Keys.Back));
+                Assert.Same(Box(4), wizard.ActiveControl);
+                wizard.Close();
+            });
+        }
+
+        [Fact]
+        public void PastedKeyFillsAllFiveBoxes() {
+            Open(() => {
+                Clipboard.SetText("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY");
+                Ui.Raise(Box(1), "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Assert.Equal("ABCDEFGHIJKLMNOPQRSTUVWXY", Box(1).Text + Box(2).Text + Box(3).Text + Box(4).Text + Box(5).Text);
+                Assert.True(Ui.Get<Button>(wizard, "btnNext").Enabled);
+                wizard.Close();
+            });
+        }
+
+        [Fact]
+        public void LicenceServerRefusesTheSerial() {
+            Open(() => { TypeSerial("ABCDEFGHIJKLMNOPQRSTUVWXY"); ClickNext(); },
+                () => Assert.Equal(Message("60073"), Ui.CloseMessage()),
+                () => {
+                    Assert.True(Ui.Get<Panel>(wizard, "Step1").Visible);
+                    Assert.Null(Registry.CurrentUser.OpenSubKey(regKey));
+                    wizard.Close();
+                });
+        }
+
+        [Fact]
+        public void DelaySerialsExtendTheTrialOnceEach() {
+            foreach (string[] delay in new[] { new[] { "1", "30" }, new[] { "2", "60" } }) {
+                string serial = "DELAYSERIALPLACEHOLDER00" + delay[0];
+                Open(() => { TypeSerial(serial); ClickNext(); },
+                    () => Assert.Equal(Message("60072").Replace("{0}", delay[1]), Ui.CloseMessage()));
+                Assert.True(wizard.IsDisposed);
+                Assert.Equal("1", Registry.CurrentUser.OpenSubKey(regKey).GetValue("ExpiredDateDelay" + delay[0]));
+                Open(() => { TypeSerial(serial); ClickNext(); },
+                    () => Assert.Equal(Message("60071"), Ui.CloseMessage()));
+            }
+        }
+    }
+}
