@@ -36,5 +36,18 @@ namespace DiagnosisEasyMailTool
             // Uses the stored culture rather than the current UI culture.
             this.ApplyResources(value, objectname.ToString(), cultureInfo);
         }
+
+        /// <summary>
+        /// Gets a resource object in the stored culture. Mono deserializes a ListViewGroup that
+        /// holds no items without its item collection, so such a group is made again from its header.
+        /// </summary>
+        public new object GetObject(string name)
+        {
+            object value = base.GetObject(name, cultureInfo);
+            ListViewGroup group = value as ListViewGroup;
+            if (group != null && group.Items == null)
+                return new ListViewGroup(group.Header, group.HeaderAlignment);
+            return value;
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace DiagnosisEasyMailTool
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmDiagnosis));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmDiagnosis));
             this.lblDetails = new System.Windows.Forms.Label();
             this.lblProgress = new System.Windows.Forms.Label();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
