@@ -1,0 +1,139 @@
+using System;
+using System.Configuration;
+using System.Resources;
+using System.Windows.Forms;
+using DiagnosisEasyMailTool;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests {
+    /// <summary>The diagnosis window, as Program.Main opens it.</summary>
+    public class DiagnosisTests : IDisposable {
+        private const string Addins = @"Software\Microsoft\Office\Outlook\Addins\";
+        private const string Disabled = @"Software\Microsoft\Office\12.0\Outlook\Resiliency\DisabledItems";
+        private frmDiagnosis form;
+
+        private static string Message(string name) {
+            return new ResourceManager("DiagnosisEasyMailTool.Message", typeof(frmDiagnosis).Assembly).GetString(name);
+        }
+
+        private static void SetProduct(string product) {
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(frmDiagnosis).Assembly
+                .GetType("DiagnosisEasyMailTool.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["Product"] = product;
+        }
+
+        public void Dispose() {
+            SetProduct("ELMPro");
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Microsoft\Office", false);
+        }
+
+        private void Run(params Action[] steps) {
+            Action[] all = new Action[steps.Length + 2];
+            all[0] = () => form = Ui.Top<frmDiagnosis>();
+            steps.CopyTo(all, 1);
+            all[steps.Length + 1] = () => Ui.Get<Button>(form, "btnCancel").PerformClick();
+            Ui.Run(() => new frmDiagnosis().ShowDialog(), all);
+        }
+
+        private int Image(string label) {
+            return Ui.Get<Label>(form, label).ImageIndex;
+        }
+
+        [Fact]
+        public void OpensEmptyWithNotYetRunImagesAndCancelCloses() {
+            Run(() => {
+                Assert.Empty(Ui.Get<ListView>(form, "lvInfomation").Items);
+                Assert.Equal(5, Ui.Get<ListView>(form, "lvInfomation").Groups.Count);
+                foreach (string label in new[] { "lblProgress", "lblAddin", "lblEnviroment", "lblFiles", "lblCheckOutlook" })
+                    Assert.Equal(2, Image(label));
+            });
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void DiagnoseRepairsTheAddinAndReportsEveryGroup() {
+            string addin = Addins + "OutlookEasyLinkMailAddin.Connect";
+            Registry.CurrentUser.CreateSubKey(addin).SetValue("LoadBehavior", 2);
+            Registry.CurrentUser.CreateSubKey(Disabled).SetValue("item", "x");
+            Run(() => {
+                Ui.Get<Button>(form, "btnDiagnose").PerformClick();
+                Assert.Equal(3, Registry.CurrentUser.OpenSubKey(addin).GetValue("LoadBehavior"));
+                Assert.Null(Registry.CurrentUser.OpenSubKey(Disabled));
+                Assert.Equal("x", Registry.CurrentUser.OpenSubKey(Disabled + ".old").GetValue("item"));
+                ListView list = Ui.Get<ListView>(form, "lvInfomation");
+                Assert.Contains(Message("Message_0018").Replace("%", "EasyLinkMail"), list.Groups[1].Items[0].Text);
+                Assert.Contains(Message("Message_0013").Replace("%", "SbmLib.dll"), Texts(list.Groups[3]));
+                Assert.Equal(Message("Message_0004"), list.Groups[2].Items[0].Text);
+                Assert.Equal(1, Image("lblAddin"));
+                Assert.Equal(0, Image("lblEnviroment"));
+                Assert.Equal(1, Image("lblFiles"));
+                Assert.NotEqual(2, Image("lblProgress"));
+                Assert.NotEqual(2, Image("lblCheckOutlook"));
+                Assert.Equal(Message("Message_0001"), Ui.Get<Label>(form, "lblDiagnosisInfo").Text);
+                Assert.Equal(Ui.Get<ProgressBar>(form, "progressBar").Maximum, Ui.Get<ProgressBar>(form, "progressBar").Value);
+            });
+        }
+
+        private static string Texts(ListViewGroup group) {
+            string texts = "";
+            foreach (ListViewItem item in group.Items) texts += item.Text + "\n";
+            return texts;
+        }
+
+        [Fact]
+        public void EachProductChecksItsOwnAddin() {
+            string[][] products = {
+                new[] { "ECM", "ELMCombineProOLAddin.Connect", "Interop.Redemption.dll" },
+                new[] { "EEM", "EMEOLAddin.Connect", "EMELib.dll" },
+                new[] { "ELM", "OutlookEasyLinkMailAddin.Connect", "SbmLib.dll" },
+                new[] { "EMT", "EasyMailTrimmerOLAddin.Connect", "EMTLib.dll" } };
+            foreach (string[] product in products) {
+                SetProduct(product[0]);
+                Run(() => {
+                    Ui.Get<Button>(form, "btnDiagnose").PerformClick();
+                    Assert.Equal(3, Registry.CurrentUser.OpenSubKey(Addins + product[1]).GetValue("LoadBehavior"));
+                    Assert.Contains(product[2], Texts(Ui.Get<ListView>(form, "lvInfomation").Groups[3]));
+                    Assert.Equal(Message("Message_0001"), Ui.Get<Label>(form, "lblDiagnosisInfo").Text);
+                });
+            }
+        }
+
+        [Fact]
+        public void AnAddinThatLoadsNeedsNoRepair() {
+            Registry.CurrentUser.CreateSubKey(Addins + "OutlookEasyLinkMailAddin.Connect").SetValue("LoadBehavior", 3);
+            Registry.CurrentUser.CreateSubKey(Disabled).SetValue("item", "x");
+            Run(() => {
+                Ui.Get<Button>(form, "btnDiagnose").PerformClick();
+                Assert.Equal(0, Image("lblAddin"));
+                Assert.NotNull(Registry.CurrentUser.OpenSubKey(Disabled));
+            });
+        }
+
+        [Fact]
+        public void AProductWithoutDiagnosisEndsInTheErrorBox() {
+            SetProduct("EMA");
+            Run(() => Ui.Get<Button>(form, "btnDiagnose").PerformClick(),
+                () => Assert.Equal(Message("Message_0002"), Ui.Top().Text),
+                () => Ui.CloseMessage(),
+                () => Assert.True(Ui.Get<Button>(form, "btnReport").Enabled));
+        }
+
+        [Fact]
+        public void ReportOpensADraftWithTheResults() {
+            Run(() => Ui.Get<Button>(form, "btnDiagnose").PerformClick(),
+                () => Ui.Get<Button>(form, "btnReport").PerformClick(),
+                () => {
+                    Form draft = Ui.Top();
+                    Assert.Equal("Error report", draft.Text);
+                    string shown = "";
+                    foreach (Control control in draft.Controls) shown += control.Text + "\n";
+                    Assert.Contains("To: techsupport@vendor.example", shown);
+                    Assert.Contains("CC: contact@partner.example", shown);
+                    Assert.Contains("Diagnosis Results:", shown);
+                    Assert.Matches(@"Files and components\s+" + Message("Message_0013").Replace("%", "Chinese_ELMResources.reg"), shown);
+                    draft.Close();
+                });
+        }
+    }
+}
