@@ -63,6 +63,7 @@ namespace Microsoft.Office.Interop.Outlook {
         }
 
         public ExplorerClass ActiveExplorer() {
+            if (Running != null && Running != this) return Running.ActiveExplorer();
             if (explorer == null && Mailbox != null) explorer = new ExplorerClass(this);
             return explorer;
         }
@@ -155,7 +156,7 @@ namespace Microsoft.Office.Interop.Outlook {
 
         internal MailItem(Application application, string file) {
             this.application = application;
-            EntryID = file;
+            EntryID = file ?? "";
             if (file == null) return;
             string[] lines = File.ReadAllLines(file);
             int i = 0;
@@ -174,7 +175,7 @@ namespace Microsoft.Office.Interop.Outlook {
             Body = string.Join("\r\n", lines, Math.Min(i + 1, lines.Length), Math.Max(0, lines.Length - i - 1));
         }
 
-        /// <summary>The file of the mail; none for a new item until it is saved.</summary>
+        /// <summary>The file of the mail; empty for a new item until it is saved.</summary>
         public string EntryID { get; private set; }
         public string Subject { get; set; }
         public string To { get; set; }
@@ -192,7 +193,7 @@ namespace Microsoft.Office.Interop.Outlook {
 
         /// <summary>Writes the mail to its file; a new one goes to the mailbox's Drafts folder.</summary>
         public void Save() {
-            if (EntryID == null) {
+            if (EntryID.Length == 0) {
                 string drafts = Path.Combine(application.Mailbox, "Drafts");
                 Directory.CreateDirectory(drafts);
                 EntryID = Path.Combine(drafts, Guid.NewGuid().ToString("N") + ".txt");
@@ -240,6 +241,7 @@ namespace Microsoft.Office.Interop.Outlook {
 
         internal Inspector(Application application, MailItem item) {
             this.item = item;
+            Application = application;
             Window = new Form { Text = item.Subject, ClientSize = new Size(560, 420) };
             TextBox body = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = item.ShownBody() };
             Label header = new Label { Dock = DockStyle.Top, Height = 70, Padding = new Padding(4),
@@ -251,8 +253,10 @@ namespace Microsoft.Office.Interop.Outlook {
                 if (Close != null) Close();
             };
             application.Inspectors.Raise(this);
-            Stubs.OutlookHost.AddRibbons(application, this, item.EntryID == null ? "Microsoft.Outlook.Mail.Compose" : "Microsoft.Outlook.Mail.Read");
+            Stubs.OutlookHost.AddRibbons(application, this, item.EntryID.Length == 0 ? "Microsoft.Outlook.Mail.Compose" : "Microsoft.Outlook.Mail.Read");
         }
+
+        public Application Application { get; private set; }
 
         public object CurrentItem {
             get { return item; }

@@ -13,7 +13,7 @@ namespace DiagnosisEasyMailTool
         /// <summary>
         /// The files that the add-in's build ships, one progress step each.
         /// </summary>
-        const string Files = "ELMCombineProOLAddin.dll;ELMCombineProOLAddin.dll.config;ZenmeNex.EasyLinkMail.Active.dll;System.Resources.Extensions.dll;Interop.Redemption.dll";
+        const string Files = "ELMCombineProOLAddin.dll;ZenmeNex.EasyLinkMail.Active.dll;System.Resources.Extensions.dll;Resources\\AppendEmail.png";
         const string COMFile = "Redemption.dll";
         const string COMFileClass = "Redemption.RDOSessionClass";
         const string NetFile = "ELMCombineProOLAddin.dll";
@@ -25,7 +25,7 @@ namespace DiagnosisEasyMailTool
         #region Check files, addin dlls, resource files and environment
         protected override void DiagnosisFiles()
         {
-            OnStartRaise(8, Utils.GetMessage("Message_0015"));
+            OnStartRaise(6, Utils.GetMessage("Message_0015"));
             mSuccessful = true;
             base.DiagnosisFiles();
 

@@ -148,7 +148,7 @@ namespace ELMCombineProOLAddin
             ((ExplorerEvents_10_Event)olExplorer).Close += new ExplorerEvents_10_CloseEventHandler(olExplorer_ExplorerEvents_Event_Close);
             inspectors = olApplication.Inspectors;
             inspectors.NewInspector += new InspectorsEvents_NewInspectorEventHandler(inspectors_NewInspector);
-
+            AddMenu();
         }
         #endregion 
 
@@ -170,6 +170,50 @@ namespace ELMCombineProOLAddin
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Creates the add-in's menu in the explorer's menu bar and its toolbar, hooks each click
+        /// to its handler, labels them in the configured language and hides what activation makes
+        /// needless.
+        /// </summary>
+        private void AddMenu()
+        {
+            CommandBars commandBars = olExplorer.CommandBars;
+            menuEMC = (CommandBarPopup)commandBars.ActiveMenuBar.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+            menuViewCombineEmail = AddButton(menuEMC.Controls, menuViewCombineEmail_Click);
+            menuAppendEmailtoThread = AddButton(menuEMC.Controls, menuAppendEmailtoThread_Click);
+            menuViewThread = (CommandBarPopup)menuEMC.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+            menuViewThreadAll = AddButton(menuViewThread.Controls, menuViewThreadAll_Click);
+            menuViewThreadSelected = AddButton(menuViewThread.Controls, menuViewThreadSelected_Click);
+            menuOption = AddButton(menuEMC.Controls, menuOption_Click);
+            menuTellAFriend = AddButton(menuEMC.Controls, menuTellAFriend_Click);
+            menuProductActivation = AddButton(menuEMC.Controls, menuProductActivation_Click);
+            menuBuy = AddButton(menuEMC.Controls, menuBuy_Click);
+            menuExportToExcel = AddButton(menuEMC.Controls, menuExportToExcel_Click);
+            menuHelp = AddButton(menuEMC.Controls, menuHelp_Click);
+            menuAbout = AddButton(menuEMC.Controls, menuAbout_Click);
+
+            toolBar = commandBars.Add(Utils.GetMessage("toolBarName"), MsoBarPosition.msoBarTop, false, true);
+            toolBarEasyCombineMail = (CommandBarPopup)toolBar.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+            toolBarEasyCombineMail.Caption = Utils.GetMessage("toolBarName");
+            toolBarViewCombineEmail = AddButton(toolBarEasyCombineMail.Controls, menuViewCombineEmail_Click);
+            toolBarAppendEmailtoThread = AddButton(toolBarEasyCombineMail.Controls, menuAppendEmailtoThread_Click);
+            toolBarViewThread = (CommandBarPopup)toolBarEasyCombineMail.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+            toolBarViewThreadAll = AddButton(toolBarViewThread.Controls, menuViewThreadAll_Click);
+            toolBarViewThreadSelected = AddButton(toolBarViewThread.Controls, menuViewThreadSelected_Click);
+            toolBar.Visible = true;
+
+            ReloadAddinMenuResource();
+            isActived = PublicClass.CheckIsActived();
+            EnableMenuByActived();
+        }
+
+        private CommandBarButton AddButton(CommandBarControls controls, _CommandBarButtonEvents_ClickEventHandler click)
+        {
+            CommandBarButton button = (CommandBarButton)controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+            button.Click += click;
+            return button;
         }
 
         #region OnAppendClick
@@ -608,9 +652,9 @@ namespace ELMCombineProOLAddin
 
         #region DisposeObject
         /// <summary>
-        /// Calls ReleaseComObject until the count reaches zero, releasing every runtime reference
-        /// to the object, not just one. Any other managed holder of the same object can no longer
-        /// use it afterwards.
+        /// Calls ReleaseComObject on a COM object until the count reaches zero, releasing every
+        /// runtime reference to the object, not just one. Any other managed holder of the same
+        /// object can no longer use it afterwards. Other objects are left alone.
         /// </summary>
         public static void DisposeObject(object obj)
         {
@@ -618,7 +662,7 @@ namespace ELMCombineProOLAddin
             {
                 if (obj == null)
                     return;
-                while (System.Runtime.InteropServices.Marshal.ReleaseComObject(obj) > 0) ;
+                while (System.Runtime.InteropServices.Marshal.IsComObject(obj) && System.Runtime.InteropServices.Marshal.ReleaseComObject(obj) > 0) ;
             }
             catch
             {
@@ -967,7 +1011,7 @@ namespace ELMCombineProOLAddin
         public object OnLoadImages(string imageId)
         {
 
-            return new Bitmap(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Resources\" + imageId);
+            return new Bitmap(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Resources", imageId));
         }
 
         #endregion

@@ -10,5 +10,14 @@ namespace ZenmeNex.EasyLinkMail.Active {
             frmActiveMain frm = new frmActiveMain(productDLL, productEdition, activeRegKey);
             frm.ShowActivation();
         }
+
+        /// <summary>
+        /// True when the product is activated on this computer.
+        /// </summary>
+        public static bool IsActive(string productDLL, string productEdition, string activeRegKey) {
+            using (frmActiveMain frm = new frmActiveMain(productDLL, productEdition, activeRegKey)) {
+                return frm.CheckIsActive();
+            }
+        }
     }
 }

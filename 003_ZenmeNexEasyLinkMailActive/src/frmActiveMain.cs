@@ -392,7 +392,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
             return true;
         }
 
-        private bool CheckIsActive() {
+        internal bool CheckIsActive() {
             string activeRegKey = mstrActiveRegKey;
 
             string regCode = Utils.GetStrRegVal(Registry.CurrentUser, activeRegKey, REG_ITEM_REGCODE, "");
