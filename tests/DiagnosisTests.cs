@@ -84,7 +84,7 @@ namespace Tests {
         [Fact]
         public void EachProductChecksItsOwnAddin() {
             string[][] products = {
-                new[] { "ECM", "ELMCombineProOLAddin.Connect", "Interop.Redemption.dll" },
+                new[] { "ECM", "ELMCombineProOLAddin.Connect", "Redemption.dll" },
                 new[] { "EEM", "EMEOLAddin.Connect", "EMELib.dll" },
                 new[] { "ELM", "OutlookEasyLinkMailAddin.Connect", "SbmLib.dll" },
                 new[] { "EMT", "EasyMailTrimmerOLAddin.Connect", "EMTLib.dll" } };
