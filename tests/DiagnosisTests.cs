@@ -25,7 +25,9 @@ namespace Tests {
 
         public void Dispose() {
             SetProduct("ELMPro");
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Microsoft\Office", false);
+            foreach (string addin in new[] { "ELMCombineProOLAddin", "EMEOLAddin", "OutlookEasyLinkMailAddin", "EasyMailTrimmerOLAddin" })
+                Ui.DeleteKeys(Addins + addin + ".Connect");
+            Ui.DeleteKeys(Disabled, Disabled + ".old");
         }
 
         private void Run(params Action[] steps) {

@@ -46,6 +46,14 @@ namespace Tests {
             Assert.Empty(queue);
         }
 
+        /// <summary>
+        /// Deletes each key itself: Mono's registry fails when a key that holds values goes with
+        /// its parent.
+        /// </summary>
+        public static void DeleteKeys(params string[] keys) {
+            foreach (string key in keys) Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+        }
+
         /// <summary>The window opened last.</summary>
         public static Form Top() {
             return Application.OpenForms[Application.OpenForms.Count - 1];
