@@ -44,7 +44,11 @@ namespace Microsoft.Office.Interop.Outlook {
         internal readonly string Mailbox;
         internal readonly Dictionary<string, MailItem> Loaded = new Dictionary<string, MailItem>();
         /// <summary>The loaded add-ins, asked for the ribbon of each mail window.</summary>
-        internal readonly List<object> AddIns = new List<object>();
+        internal List<object> AddIns {
+            get { return Running != null && Running != this ? Running.AddIns : addIns; }
+        }
+
+        private readonly List<object> addIns = new List<object>();
         private readonly Inspectors inspectors = new Inspectors();
         private ExplorerClass explorer;
 

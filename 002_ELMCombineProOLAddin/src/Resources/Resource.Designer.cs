@@ -53,9 +53,21 @@ namespace ELMCombineProOLAddin.Resources {
             }
         }
         
+        internal static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
+            }
+        }
+        
         internal static string conversationTab {
             get {
                 return ResourceManager.GetString("conversationTab", resourceCulture);
+            }
+        }
+        
+        internal static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
             }
         }
         
@@ -137,9 +149,93 @@ namespace ELMCombineProOLAddin.Resources {
             }
         }
         
+        internal static string messageAbout {
+            get {
+                return ResourceManager.GetString("messageAbout", resourceCulture);
+            }
+        }
+        
+        internal static string messageActivated {
+            get {
+                return ResourceManager.GetString("messageActivated", resourceCulture);
+            }
+        }
+        
         internal static string messageSelectFolder {
             get {
                 return ResourceManager.GetString("messageSelectFolder", resourceCulture);
+            }
+        }
+        
+        internal static string messageSelectMail {
+            get {
+                return ResourceManager.GetString("messageSelectMail", resourceCulture);
+            }
+        }
+        
+        internal static string messageTellAFriendBody {
+            get {
+                return ResourceManager.GetString("messageTellAFriendBody", resourceCulture);
+            }
+        }
+        
+        internal static string messageTellAFriendSubject {
+            get {
+                return ResourceManager.GetString("messageTellAFriendSubject", resourceCulture);
+            }
+        }
+        
+        internal static string messageTrialDays {
+            get {
+                return ResourceManager.GetString("messageTrialDays", resourceCulture);
+            }
+        }
+        
+        internal static string messageTrialExpired {
+            get {
+                return ResourceManager.GetString("messageTrialExpired", resourceCulture);
+            }
+        }
+        
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+        
+        internal static string optionCombineMode {
+            get {
+                return ResourceManager.GetString("optionCombineMode", resourceCulture);
+            }
+        }
+        
+        internal static string optionCondense {
+            get {
+                return ResourceManager.GetString("optionCondense", resourceCulture);
+            }
+        }
+        
+        internal static string optionEnabled {
+            get {
+                return ResourceManager.GetString("optionEnabled", resourceCulture);
+            }
+        }
+        
+        internal static string optionFull {
+            get {
+                return ResourceManager.GetString("optionFull", resourceCulture);
+            }
+        }
+        
+        internal static string optionLanguage {
+            get {
+                return ResourceManager.GetString("optionLanguage", resourceCulture);
+            }
+        }
+        
+        internal static string optionTitle {
+            get {
+                return ResourceManager.GetString("optionTitle", resourceCulture);
             }
         }
         
@@ -152,6 +248,24 @@ namespace ELMCombineProOLAddin.Resources {
         internal static string ribbonMenuAppendEmailtoThread {
             get {
                 return ResourceManager.GetString("ribbonMenuAppendEmailtoThread", resourceCulture);
+            }
+        }
+        
+        internal static string threadFrom {
+            get {
+                return ResourceManager.GetString("threadFrom", resourceCulture);
+            }
+        }
+        
+        internal static string threadReceived {
+            get {
+                return ResourceManager.GetString("threadReceived", resourceCulture);
+            }
+        }
+        
+        internal static string threadSubject {
+            get {
+                return ResourceManager.GetString("threadSubject", resourceCulture);
             }
         }
         
