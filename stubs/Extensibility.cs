@@ -4,8 +4,7 @@ using System;
 
 namespace Extensibility {
     public enum ext_ConnectMode {
-        ext_cm_AfterStartup = 0,
-        ext_cm_Startup = 1
+        ext_cm_AfterStartup = 0
     }
 
     public enum ext_DisconnectMode {

@@ -2,7 +2,6 @@
 // Office. Each command bar is drawn as a real Windows Forms menu bar or toolbar of its window, and a
 // click on a button raises the button's Click.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -13,14 +12,7 @@ namespace Microsoft.Office.Core {
     }
 
     public enum MsoBarPosition {
-        msoBarLeft = 0,
         msoBarTop = 1
-    }
-
-    public enum MsoButtonStyle {
-        msoButtonIcon = 1,
-        msoButtonCaption = 2,
-        msoButtonIconAndCaption = 3
     }
 
     public delegate void _CommandBarButtonEvents_ClickEventHandler(CommandBarButton Ctrl, ref bool CancelDefault);
@@ -28,7 +20,7 @@ namespace Microsoft.Office.Core {
     /// <summary>
     /// The command bars of one window: the menu bar first, then the toolbars, stacked at its top.
     /// </summary>
-    public class CommandBars : IEnumerable {
+    public class CommandBars {
         private readonly List<CommandBar> bars = new List<CommandBar>();
         private readonly Control host;
 
@@ -67,10 +59,6 @@ namespace Microsoft.Office.Core {
             bars.Remove(bar);
             host.Controls.Remove(bar.Strip);
         }
-
-        public IEnumerator GetEnumerator() {
-            return bars.GetEnumerator();
-        }
     }
 
     public class CommandBar {
@@ -107,7 +95,7 @@ namespace Microsoft.Office.Core {
     /// <summary>
     /// The controls of a bar or of a popup. In a menu they are menu items; on a toolbar, buttons.
     /// </summary>
-    public class CommandBarControls : IEnumerable {
+    public class CommandBarControls {
         private readonly ToolStripItemCollection items;
         private readonly bool menu;
         private readonly List<CommandBarControl> controls = new List<CommandBarControl>();
@@ -145,10 +133,6 @@ namespace Microsoft.Office.Core {
             controls.Remove(control);
             items.Remove(control.Item);
         }
-
-        public IEnumerator GetEnumerator() {
-            return controls.GetEnumerator();
-        }
     }
 
     public class CommandBarControl {
@@ -175,15 +159,6 @@ namespace Microsoft.Office.Core {
             set { Item.Available = value; }
         }
 
-        public bool Enabled {
-            get { return Item.Enabled; }
-            set { Item.Enabled = value; }
-        }
-
-        public string Tag { get; set; }
-
-        public bool BeginGroup { get; set; }
-
         public void Delete(object Temporary) {
             owner.Remove(this);
         }
@@ -202,8 +177,6 @@ namespace Microsoft.Office.Core {
                 if (Click != null) Click(this, ref cancelDefault);
             };
         }
-
-        public MsoButtonStyle Style { get; set; }
     }
 
     public class CommandBarPopup : CommandBarControl {
@@ -221,15 +194,9 @@ namespace Microsoft.Office.Core {
         private readonly Action disconnect;
         private bool connected = true;
 
-        internal COMAddIn(string progId, object addin, Action disconnect) {
-            ProgId = progId;
-            Object = addin;
+        internal COMAddIn(Action disconnect) {
             this.disconnect = disconnect;
         }
-
-        public string ProgId { get; private set; }
-
-        public object Object { get; set; }
 
         public bool Connect {
             get { return connected; }

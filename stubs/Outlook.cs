@@ -19,10 +19,7 @@ namespace Microsoft.Office.Interop.Outlook {
     }
 
     public enum OlBodyFormat {
-        olFormatUnspecified = 0,
-        olFormatPlain = 1,
-        olFormatHTML = 2,
-        olFormatRichText = 3
+        olFormatHTML = 2
     }
 
     public delegate void ExplorerEvents_10_CloseEventHandler();
@@ -98,19 +95,14 @@ namespace Microsoft.Office.Interop.Outlook {
         }
     }
 
-    /// <summary>A folder of the mailbox; its EntryID is its path.</summary>
+    /// <summary>A folder of the mailbox.</summary>
     public class MAPIFolder {
         private readonly Application application;
+        private readonly string path;
 
         internal MAPIFolder(Application application, string path) {
             this.application = application;
-            EntryID = path;
-        }
-
-        public string EntryID { get; private set; }
-
-        public string Name {
-            get { return Path.GetFileName(EntryID); }
+            this.path = path;
         }
 
         public string StoreID {
@@ -120,7 +112,7 @@ namespace Microsoft.Office.Interop.Outlook {
         public Items Items {
             get {
                 List<object> mails = new List<object>();
-                string[] files = Directory.GetFiles(EntryID, "*.txt");
+                string[] files = Directory.GetFiles(path, "*.txt");
                 Array.Sort(files, StringComparer.Ordinal);
                 foreach (string file in files) mails.Add(application.Load(file));
                 return new Items(mails);
@@ -128,20 +120,12 @@ namespace Microsoft.Office.Interop.Outlook {
         }
     }
 
-    /// <summary>Items of a folder or a selection; indexes start at 1, as in Outlook.</summary>
+    /// <summary>Items of a folder or a selection.</summary>
     public class Items : IEnumerable {
         private readonly List<object> items;
 
         internal Items(List<object> items) {
             this.items = items;
-        }
-
-        public int Count {
-            get { return items.Count; }
-        }
-
-        public object this[object index] {
-            get { return items[(int)index - 1]; }
         }
 
         public IEnumerator GetEnumerator() {
@@ -284,10 +268,6 @@ namespace Microsoft.Office.Interop.Outlook {
             if (NewInspector != null) NewInspector(inspector);
         }
 
-        public int Count {
-            get { return open.Count; }
-        }
-
         public IEnumerator GetEnumerator() {
             return open.ToArray().GetEnumerator();
         }
@@ -336,7 +316,6 @@ namespace Microsoft.Office.Interop.Outlook {
 
         public MAPIFolder CurrentFolder {
             get { return folders.SelectedItem == null ? null : new MAPIFolder(application, Path.Combine(application.Mailbox, (string)folders.SelectedItem)); }
-            set { folders.SelectedItem = value.Name; }
         }
 
         public Selection Selection {

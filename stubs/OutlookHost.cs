@@ -61,7 +61,7 @@ namespace Stubs {
                     application.AddIns.Remove(addin);
                     addin.OnDisconnection(ext_DisconnectMode.ext_dm_UserClosed, ref custom);
                 };
-                COMAddIn comAddIn = new COMAddIn(progId.Value, addin, disconnect);
+                COMAddIn comAddIn = new COMAddIn(disconnect);
                 application.AddIns.Add(addin);
                 addin.OnConnection(application, ext_ConnectMode.ext_cm_AfterStartup, comAddIn, ref custom);
                 application.ActiveExplorer().Window.FormClosed += delegate {

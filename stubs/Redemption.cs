@@ -64,10 +64,6 @@ namespace Redemption {
             set { item.HTMLBody = value; }
         }
 
-        public void Save() {
-            item.Save();
-        }
-
         public void Display(object Modal) {
             item.Display(Modal);
         }

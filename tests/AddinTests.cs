@@ -67,12 +67,6 @@ namespace Tests {
             return File.ReadAllLines(file)[2];
         }
 
-        private static string Shown(Form form) {
-            string shown = "";
-            foreach (Control control in form.Controls) shown += control.Text + "\n";
-            return shown;
-        }
-
         [Fact]
         public void LoadAddsMenuAndToolbarAndClosingRemovesThem() {
             Run(() => {
@@ -91,14 +85,14 @@ namespace Tests {
                 () => {
                     Form draft = Ui.Top();
                     Assert.Equal("Budget plan", draft.Text);
-                    Assert.Matches("(?s)Ann.*Here is the plan.*Bob.*Looks good.*Original Message.*Dee.*See below", Shown(draft));
-                    Assert.DoesNotContain("Lunch", Shown(draft));
+                    Assert.Matches("(?s)Ann.*Here is the plan.*Bob.*Looks good.*Original Message.*Dee.*See below", Ui.Shown(draft));
+                    Assert.DoesNotContain("Lunch", Ui.Shown(draft));
                     draft.Close();
                     Registry.CurrentUser.CreateSubKey(Options).SetValue("CombineMode", "Condense");
                     Click(1);
                 },
                 () => {
-                    Assert.DoesNotMatch("Original Message", Shown(Ui.Top()));
+                    Assert.DoesNotMatch("Original Message", Ui.Shown(Ui.Top()));
                     Ui.Top().Close();
                 });
         }
@@ -227,7 +221,6 @@ namespace Tests {
         [Fact]
         public void AFolderWithoutMailAsksForOne() {
             Run(() => {
-                    explorer.CurrentFolder = new Microsoft.Office.Interop.Outlook.Application().ActiveExplorer().CurrentFolder;
                     Ui.Get<ListBox>(explorer, "folders").SelectedItem = "Contacts";
                     Click(1);
                 },

@@ -128,8 +128,7 @@ namespace Tests {
                 () => {
                     Form draft = Ui.Top();
                     Assert.Equal("Error report", draft.Text);
-                    string shown = "";
-                    foreach (Control control in draft.Controls) shown += control.Text + "\n";
+                    string shown = Ui.Shown(draft);
                     Assert.Contains("To: techsupport@vendor.example", shown);
                     Assert.Contains("CC: contact@partner.example", shown);
                     Assert.Contains("Diagnosis Results:", shown);

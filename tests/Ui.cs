@@ -54,6 +54,13 @@ namespace Tests {
             foreach (string key in keys) Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
         }
 
+        /// <summary>The texts of a window's controls, one a line.</summary>
+        public static string Shown(Form form) {
+            string shown = "";
+            foreach (Control control in form.Controls) shown += control.Text + "\n";
+            return shown;
+        }
+
         /// <summary>The window opened last.</summary>
         public static Form Top() {
             return Application.OpenForms[Application.OpenForms.Count - 1];
