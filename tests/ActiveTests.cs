@@ -15,7 +15,7 @@ namespace Tests {
             Action[] all = new Action[steps.Length + 1];
             all[0] = () => wizard = Ui.Top<frmActiveMain>();
             steps.CopyTo(all, 1);
-            Ui.Run(() => ActiveClass.ActiveProduct(typeof(ActiveClass).Assembly.Location, "ELMCP", regKey), all);
+            Ui.Run(() => ActiveClass.ActiveProduct(typeof(ActiveClass).Assembly.Location, "ECM", regKey), all);
         }
 
         private static string Message(string id) {
