@@ -113,6 +113,19 @@ namespace Tests {
         }
 
         [Fact]
+        public void TheFormsCultureIsTheProductsLanguage() {
+            System.Reflection.FieldInfo culture = typeof(frmDiagnosis).Assembly.GetType("DiagnosisEasyMailTool.Utils").GetField("culture");
+            Registry.CurrentUser.CreateSubKey(@"Software\ZenmeNex\EasyMailTrimmer\").SetValue("Language", "zh-CN");
+            SetProduct("EMT");
+            try {
+                Run(() => Assert.Equal("zh-CN", culture.GetValue(null)));
+            } finally {
+                culture.SetValue(null, "en-us");
+                Ui.DeleteKeys(@"Software\ZenmeNex\EasyMailTrimmer\");
+            }
+        }
+
+        [Fact]
         public void AProductWithoutDiagnosisEndsInTheErrorBox() {
             SetProduct("EMA");
             Run(() => Ui.Get<Button>(form, "btnDiagnose").PerformClick(),
