@@ -74,6 +74,7 @@ namespace Microsoft.Office.Interop.Outlook {
         }
 
         internal MailItem Load(string file) {
+            if (Running != null && Running != this) return Running.Load(file);
             MailItem item;
             if (!Loaded.TryGetValue(file, out item)) {
                 item = new MailItem(this, file);
