@@ -39,12 +39,7 @@ namespace Microsoft.Office.Interop.Outlook {
         internal static Application Running;
 
         internal readonly string Mailbox;
-        internal readonly Dictionary<string, MailItem> Loaded = new Dictionary<string, MailItem>();
-        /// <summary>The loaded add-ins, asked for the ribbon of each mail window.</summary>
-        internal List<object> AddIns {
-            get { return Running != null && Running != this ? Running.AddIns : addIns; }
-        }
-
+        private readonly Dictionary<string, MailItem> loaded = new Dictionary<string, MailItem>();
         private readonly List<object> addIns = new List<object>();
         private readonly Inspectors inspectors = new Inspectors();
         private ExplorerClass explorer;
@@ -57,30 +52,44 @@ namespace Microsoft.Office.Interop.Outlook {
             Session = new NameSpace(this);
         }
 
+        /// <summary>The running Outlook when this one joined it, else this one.</summary>
+        private Application Owner {
+            get { return Running ?? this; }
+        }
+
+        /// <summary>The loaded add-ins, asked for the ribbon of each mail window.</summary>
+        internal List<object> AddIns {
+            get { return Owner.addIns; }
+        }
+
         public NameSpace Session { get; private set; }
 
         public Inspectors Inspectors {
-            get { return Running != null && Running != this ? Running.Inspectors : inspectors; }
+            get { return Owner.inspectors; }
         }
 
         public ExplorerClass ActiveExplorer() {
-            if (Running != null && Running != this) return Running.ActiveExplorer();
-            if (explorer == null && Mailbox != null) explorer = new ExplorerClass(this);
-            return explorer;
+            Application owner = Owner;
+            if (owner.explorer == null && owner.Mailbox != null) owner.explorer = new ExplorerClass(owner);
+            return owner.explorer;
         }
 
         public object CreateItem(OlItemType itemType) {
             return new MailItem(this, null);
         }
 
+        /// <summary>One item a file, so that a mail found twice is the same object.</summary>
         internal MailItem Load(string file) {
-            if (Running != null && Running != this) return Running.Load(file);
             MailItem item;
-            if (!Loaded.TryGetValue(file, out item)) {
+            if (!Owner.loaded.TryGetValue(file, out item)) {
                 item = new MailItem(this, file);
-                Loaded[file] = item;
+                Owner.loaded[file] = item;
             }
             return item;
+        }
+
+        internal void Saved(MailItem item) {
+            Owner.loaded[item.EntryID] = item;
         }
     }
 
@@ -186,7 +195,7 @@ namespace Microsoft.Office.Interop.Outlook {
                 string drafts = Path.Combine(application.Mailbox, "Drafts");
                 Directory.CreateDirectory(drafts);
                 EntryID = Path.Combine(drafts, Guid.NewGuid().ToString("N") + ".txt");
-                application.Loaded[EntryID] = this;
+                application.Saved(this);
             }
             StringBuilder text = new StringBuilder();
             text.Append("From: " + SenderName + "\nTo: " + To + "\n");
