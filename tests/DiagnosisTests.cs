@@ -34,8 +34,16 @@ namespace Tests {
             Action[] all = new Action[steps.Length + 2];
             all[0] = () => form = Ui.Top<frmDiagnosis>();
             steps.CopyTo(all, 1);
-            all[steps.Length + 1] = () => Ui.Get<Button>(form, "btnCancel").PerformClick();
+            all[steps.Length + 1] = () => {
+                Ui.WaitFor(Finished);
+                Ui.Get<Button>(form, "btnCancel").PerformClick();
+            };
             Ui.Run(() => new frmDiagnosis().ShowDialog(), all);
+        }
+
+        /// <summary>A diagnosis has ended: its click enables both buttons again, last of all.</summary>
+        private bool Finished() {
+            return Ui.Get<Button>(form, "btnDiagnose").Enabled && Ui.Get<Button>(form, "btnReport").Enabled;
         }
 
         private int Image(string label) {
@@ -131,13 +139,19 @@ namespace Tests {
             Run(() => Ui.Get<Button>(form, "btnDiagnose").PerformClick(),
                 () => Assert.Equal(Message("Message_0002"), Ui.Top().Text),
                 () => Ui.CloseMessage(),
-                () => Assert.True(Ui.Get<Button>(form, "btnReport").Enabled));
+                () => {
+                    Ui.WaitFor(() => Ui.Get<Button>(form, "btnDiagnose").Enabled);
+                    Assert.True(Ui.Get<Button>(form, "btnReport").Enabled);
+                });
         }
 
         [Fact]
         public void ReportOpensADraftWithTheResults() {
             Run(() => Ui.Get<Button>(form, "btnDiagnose").PerformClick(),
-                () => Ui.Get<Button>(form, "btnReport").PerformClick(),
+                () => {
+                    Ui.WaitFor(Finished);
+                    Ui.Get<Button>(form, "btnReport").PerformClick();
+                },
                 () => {
                     Form draft = Ui.Top();
                     Assert.Equal("Error report", draft.Text);

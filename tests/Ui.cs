@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,41 +9,68 @@ using Xunit;
 namespace Tests {
     /// <summary>
     /// Drives modal windows from a timer: each step runs on the UI thread after the previous one,
-    /// while a dialog or a message box is open. A failing step closes every window, so the run
-    /// goes on, and is thrown again by Run.
+    /// while a dialog or a message box is open. A step that needs a state begins with WaitFor and
+    /// is tried again on each tick until that state is reached. A failing step, or the time
+    /// limit, closes every window, so the run ends, and Run throws the step's own exception.
     /// </summary>
     internal static class Ui {
+        private const int TimeLimitSeconds = 60;
+
+        private class NotReady : Exception {
+        }
+
+        /// <summary>First in a step: ends it here, to be tried again on the next tick, until ready holds.</summary>
+        public static void WaitFor(Func<bool> ready) {
+            if (!ready()) throw new NotReady();
+        }
+
         public static void Run(Action open, params Action[] steps) {
-            Queue<Action> queue = new Queue<Action>(steps);
+            int next = 0, done = 0;
             Exception failure = null;
+            DateTime deadline = DateTime.Now.AddSeconds(TimeLimitSeconds);
+            // Steps are posted through a window of the harness's own, so that no tick depends on
+            // the windows that the steps open and close.
+            Control poster = new Control();
+            poster.CreateControl();
             Timer timer = new Timer { Interval = 150 };
+            Action<Exception> fail = delegate (Exception ex) {
+                failure = failure ?? ex;
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--) Application.OpenForms[i].Close();
+            };
             timer.Tick += delegate {
-                timer.Stop();
-                if (queue.Count == 0) return;
-                Action step = queue.Dequeue();
-                // Posted, not run in the tick, so that the timer ticks again inside a modal
-                // window that the step opens.
-                Top().BeginInvoke((MethodInvoker)delegate {
-                    timer.Start();
-                    try {
-                        step();
-                    } catch (Exception ex) {
-                        failure = failure ?? ex;
-                        queue.Clear();
-                        for (int i = Application.OpenForms.Count - 1; i >= 0; i--) Application.OpenForms[i].Close();
-                    }
-                });
+                try {
+                    if (failure != null) return;
+                    if (DateTime.Now > deadline)
+                        throw new TimeoutException("The time limit of " + TimeLimitSeconds + " s passed with " + done + " of " + steps.Length + " steps done.");
+                    if (next == steps.Length) return;
+                    int index = next++;
+                    timer.Stop();
+                    // Posted, not run in the tick, so that the timer ticks again inside a modal
+                    // window that the step opens.
+                    poster.BeginInvoke((MethodInvoker)delegate {
+                        timer.Start();
+                        try {
+                            steps[index]();
+                            done++;
+                        } catch (NotReady) {
+                            next = index;
+                        } catch (Exception ex) {
+                            fail(ex);
+                        }
+                    });
+                } catch (Exception ex) {
+                    fail(ex);
+                }
             };
             timer.Start();
             try {
                 open();
-                DateTime deadline = DateTime.Now.AddSeconds(20);
-                while (queue.Count > 0 && failure == null && DateTime.Now < deadline) Application.DoEvents();
+                while (done < steps.Length && failure == null) Application.DoEvents();
             } finally {
                 timer.Dispose();
+                poster.Dispose();
             }
-            if (failure != null) throw new Exception("step failed", failure);
-            Assert.Empty(queue);
+            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         /// <summary>
@@ -63,6 +90,7 @@ namespace Tests {
 
         /// <summary>The window opened last.</summary>
         public static Form Top() {
+            Assert.NotEmpty(Application.OpenForms);
             return Application.OpenForms[Application.OpenForms.Count - 1];
         }
 
