@@ -18,7 +18,7 @@ namespace Tests {
             Ui.Run(() => ActiveClass.ActiveProduct(typeof(ActiveClass).Assembly.Location, "ECM", regKey), all);
         }
 
-        private static string Message(string id) {
+        internal static string Message(string id) {
             return new ResourceManager("ZenmeNex.EasyLinkMail.Active.Message", typeof(ActiveClass).Assembly).GetString(id);
         }
 
@@ -26,8 +26,8 @@ namespace Tests {
             return Ui.Get<TextBox>(wizard, "txtSerialNo" + n);
         }
 
-        private void TypeSerial(string serial) {
-            for (int i = 0; i < 5; i++) Box(i + 1).Text = serial.Substring(i * 5, 5);
+        internal static void TypeSerial(Form wizard, string serial) {
+            for (int i = 0; i < 5; i++) Ui.Get<TextBox>(wizard, "txtSerialNo" + (i + 1)).Text = serial.Substring(i * 5, 5);
         }
 
         private void ClickNext() {
@@ -80,26 +80,13 @@ namespace Tests {
 
         [Fact]
         public void LicenceServerRefusesTheSerial() {
-            Open(() => { TypeSerial("ABCDEFGHIJKLMNOPQRSTUVWXY"); ClickNext(); },
+            Open(() => { TypeSerial(wizard, "ABCDEFGHIJKLMNOPQRSTUVWXY"); ClickNext(); },
                 () => Assert.Equal(Message("60073"), Ui.CloseMessage()),
                 () => {
                     Assert.True(Ui.Get<Panel>(wizard, "Step1").Visible);
                     Assert.Null(Registry.CurrentUser.OpenSubKey(regKey));
                     wizard.Close();
                 });
-        }
-
-        [Fact]
-        public void DelaySerialsExtendTheTrialOnceEach() {
-            foreach (string[] delay in new[] { new[] { "1", "30" }, new[] { "2", "60" } }) {
-                string serial = "DELAYSERIALPLACEHOLDER00" + delay[0];
-                Open(() => { TypeSerial(serial); ClickNext(); },
-                    () => Assert.Equal(Message("60072").Replace("{0}", delay[1]), Ui.CloseMessage()));
-                Assert.True(wizard.IsDisposed);
-                Assert.Equal("1", Registry.CurrentUser.OpenSubKey(regKey).GetValue("ExpiredDateDelay" + delay[0]));
-                Open(() => { TypeSerial(serial); ClickNext(); },
-                    () => Assert.Equal(Message("60071"), Ui.CloseMessage()));
-            }
         }
     }
 }

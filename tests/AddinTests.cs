@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ELMCombineProOLAddin;
@@ -184,6 +185,27 @@ namespace Tests {
                     Click(10);
                 },
                 () => Assert.Contains("Trial version: 30 days left.", Ui.CloseMessage()));
+        }
+
+        [Fact]
+        public void DelaySerialsExtendTheTrialOnceEachAndGiveTheWindowBack() {
+            List<Action> steps = new List<Action>();
+            foreach (string[] delay in new[] { new[] { "1", "30" }, new[] { "2", "60" } })
+                foreach (string message in new[] { ActiveTests.Message("60072").Replace("{0}", delay[1]), ActiveTests.Message("60071") }) {
+                    bool ended = false;
+                    steps.Add(() => { Click(6); ended = true; });
+                    steps.Add(() => {
+                        ActiveTests.TypeSerial(Ui.Top(), "DELAYSERIALPLACEHOLDER00" + delay[0]);
+                        Ui.Get<Button>(Ui.Top(), "btnNext").PerformClick();
+                    });
+                    steps.Add(() => Assert.Equal(message, Ui.CloseMessage()));
+                    steps.Add(() => {
+                        Ui.WaitFor(() => ended);
+                        Assert.True(window.Enabled);
+                        Assert.Equal("1", Registry.CurrentUser.OpenSubKey(Options).GetValue("ExpiredDateDelay" + delay[0]));
+                    });
+                }
+            Run(steps.ToArray());
         }
 
         [Fact]

@@ -35,7 +35,12 @@ namespace Tests {
             Timer timer = new Timer { Interval = 150 };
             Action<Exception> fail = delegate (Exception ex) {
                 failure = failure ?? ex;
-                for (int i = Application.OpenForms.Count - 1; i >= 0; i--) Application.OpenForms[i].Close();
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--) {
+                    Form form = Application.OpenForms[i];
+                    form.Close();
+                    // Mono ignores Close on a window that a disposed dialog left disabled.
+                    if (form.Visible) form.Dispose();
+                }
             };
             timer.Tick += delegate {
                 try {

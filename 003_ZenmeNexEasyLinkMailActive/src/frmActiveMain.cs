@@ -187,7 +187,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
                     } else {
                         MessageBox.Show(Utils.GetMessage("60071"), Utils.GetMessage("60036"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    this.Dispose();
+                    this.Close(); // Not Dispose: under Mono that leaves the disabled windows disabled.
                     return false;
                 }
                 if (serialNo == "DELAYSERIALPLACEHOLDER002") {
@@ -197,7 +197,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
                     } else {
                         MessageBox.Show(Utils.GetMessage("60071"), Utils.GetMessage("60036"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    this.Dispose();
+                    this.Close(); // Not Dispose: under Mono that leaves the disabled windows disabled.
                     return false;
                 }
 
