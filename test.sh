@@ -10,7 +10,7 @@ dotnet build EasyLinkMail.sln -v q -nologo || exit 1
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3" -path '*/tools/net48/xunit.console.exe' | head -n 1)
 home=$(mktemp -d)
 # A normal run takes a minute or two; a test that hangs is stopped after 15 minutes.
-HOME=$home MONO_IOMAP=all xvfb-run -a timeout -k 30 900 mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -verbose | tee "$home/out.txt"
+HOME=$home MONO_IOMAP=all PATH="$PWD/stubs:$PATH" xvfb-run -a timeout -k 30 900 mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -verbose | tee "$home/out.txt"
 status=${PIPESTATUS[0]}
 summary=$(grep -E 'Total: [0-9]+' "$home/out.txt" | tail -n 1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using DiagnosisEasyMailTool;
@@ -106,6 +107,22 @@ namespace Tests {
                     Assert.Contains(product[2], Texts(Ui.Get<ListView>(form, "lvInfomation").Groups[3]));
                     Assert.Equal(Message("Message_0001"), Ui.Get<Label>(form, "lblDiagnosisInfo").Text);
                 });
+            }
+        }
+
+        [Fact]
+        public void AComponentBesideTheToolIsRegisteredAgain() {
+            string component = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Redemption.dll");
+            File.WriteAllBytes(component, new byte[0]);
+            SetProduct("ECM");
+            try {
+                Run(() => {
+                    Ui.Get<Button>(form, "btnDiagnose").PerformClick();
+                    Assert.Equal(Message("Message_0001"), Ui.Get<Label>(form, "lblDiagnosisInfo").Text);
+                    Assert.Contains(Message("Message_0014").Replace("%", "Redemption.dll"), Texts(Ui.Get<ListView>(form, "lvInfomation").Groups[3]));
+                });
+            } finally {
+                File.Delete(component);
             }
         }
 
