@@ -111,6 +111,26 @@ namespace Tests {
         }
 
         [Fact]
+        public void CancelOrClosingDuringADiagnosisClosesTheWindowWhenItEnds() {
+            foreach (bool cancel in new[] { true, false }) {
+                bool disposedAtOnce = false;
+                Ui.Run(() => { form = new frmDiagnosis(); form.Show(); }, () => {
+                    Label info = Ui.Get<Label>(form, "lblDiagnosisInfo");
+                    // The user clicks Cancel, or closes the window, as the files group begins.
+                    info.TextChanged += delegate {
+                        if (info.Text != Message("Message_0015")) return;
+                        if (cancel) Ui.Get<Button>(form, "btnCancel").PerformClick(); else form.Close();
+                        disposedAtOnce = form.IsDisposed;
+                    };
+                    Ui.Get<Button>(form, "btnDiagnose").PerformClick();
+                    Assert.False(disposedAtOnce);
+                    Assert.Equal(Message("Message_0001"), info.Text);
+                    Assert.True(form.IsDisposed);
+                });
+            }
+        }
+
+        [Fact]
         public void AComponentBesideTheToolIsRegisteredAgain() {
             string component = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Redemption.dll");
             File.WriteAllBytes(component, new byte[0]);

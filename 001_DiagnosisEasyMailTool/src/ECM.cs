@@ -133,6 +133,7 @@ namespace DiagnosisEasyMailTool
                 {
                     Utils.SetRegVal(root, newKey, name, disabledItemKey.GetValue(name));
                 }
+                disabledItemKey.Close();
                 root.DeleteSubKeyTree(oldKey);
             }
         }

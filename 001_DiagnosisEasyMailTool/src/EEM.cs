@@ -218,6 +218,7 @@ namespace DiagnosisEasyMailTool
                     object val =  disabledItemKey.GetValue(name);
                     Utils.SetRegVal(root, newKey, name, val );
                 }
+                disabledItemKey.Close();
                 root.DeleteSubKeyTree(oldKey);
             }
         }
@@ -238,6 +239,7 @@ namespace DiagnosisEasyMailTool
                 proc.Start();
                 // Blocks until the batch ends. The diagnosis does not continue until it exits.
                 proc.WaitForExit();
+                proc.Close();
             }
         }
     }

@@ -177,6 +177,7 @@ namespace DiagnosisEasyMailTool {
                     val = ok.GetValue(name);
                     Utils.SetRegVal(root, newKey, name, val);
                 }
+                ok.Close();
                 //删除旧的key
                 root.DeleteSubKeyTree(oldKey);
             }
@@ -193,6 +194,7 @@ namespace DiagnosisEasyMailTool {
                 p.Start();
                 // Blocks until the batch finishes, so the next step runs after registration.
                 p.WaitForExit();
+                p.Close();
             }
         }
         #endregion

@@ -106,10 +106,8 @@ namespace DiagnosisEasyMailTool
                         }
                     }
                 }
+                OnProgressRaise(3, mStep, info);
             }
-            // Raised once after both folders. The list shows the outcome of the last folder only,
-            // while mSuccessful records a failure in either one.
-            OnProgressRaise(3, mStep, info);
         }
         #endregion
 
@@ -219,6 +217,7 @@ namespace DiagnosisEasyMailTool
                     object val = disabledItemKey.GetValue(name);
                     Utils.SetRegVal(root, newKey, name, val);
                 }
+                disabledItemKey.Close();
                 root.DeleteSubKeyTree(oldKey);
             }
         }
@@ -238,6 +237,7 @@ namespace DiagnosisEasyMailTool
                 proc.StartInfo.CreateNoWindow = true;
                 proc.Start();
                 proc.WaitForExit();
+                proc.Close();
             }
         }
     }

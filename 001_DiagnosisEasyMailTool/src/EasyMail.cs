@@ -78,6 +78,7 @@ namespace DiagnosisEasyMailTool {
                 p.StartInfo.CreateNoWindow = true;
                 p.Start();
                 p.WaitForExit();
+                p.Close();
             }
         }
 

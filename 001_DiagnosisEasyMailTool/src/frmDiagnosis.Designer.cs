@@ -205,6 +205,7 @@ namespace DiagnosisEasyMailTool
             this.MaximizeBox = false;
             this.Name = "frmDiagnosis";
             this.Load += new System.EventHandler(this.frmDiagnosis_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDiagnosis_FormClosing);
             this.Resize += new System.EventHandler(this.frmDiagnosis_Resize);
             this.ResumeLayout(false);
         }

@@ -12,6 +12,11 @@ namespace DiagnosisEasyMailTool
 {
     public partial class frmDiagnosis : Form
     {
+        // While a diagnosis runs, Cancel or closing the window waits for its end, so that no
+        // later event of the diagnosis reaches a disposed form.
+        private bool mDiagnosing;
+        private bool mCloseRequested;
+
         public frmDiagnosis()
         {
             // Must run before InitializeComponent, because ComponentResourceManager reads
@@ -65,6 +70,7 @@ namespace DiagnosisEasyMailTool
             {
                 //** 初始化界面
                 InitForm();
+                mDiagnosing = true;
                 
                 //**** 实例化诊断类
                 EasyMail em = null;
@@ -101,6 +107,9 @@ namespace DiagnosisEasyMailTool
                 // Runs after an exception too, so a report can be sent with partial results.
                 btnDiagnose.Enabled = true;
                 btnReport.Enabled = true;
+                mDiagnosing = false;
+                if (mCloseRequested)
+                    this.Dispose();
             }
         }
 
@@ -192,7 +201,19 @@ namespace DiagnosisEasyMailTool
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            if (mDiagnosing)
+                mCloseRequested = true;
+            else
+                this.Dispose();
+        }
+
+        private void frmDiagnosis_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (mDiagnosing)
+            {
+                mCloseRequested = true;
+                e.Cancel = true;
+            }
         }
 
         /// <summary>
@@ -232,10 +253,11 @@ namespace DiagnosisEasyMailTool
                 }
                 catch (Exception Ex)
                 {
-                    // A message appears only when Outlook could not be reached. Errors after that
-                    // point are not shown.
+                    // Outlook could not be reached, or the draft could not be made or shown.
                     if (objOut == null)
                         MessageBox.Show(Utils.GetMessage("Message_0005"), Utils.GetMessage("Message_0002"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    else
+                        MessageBox.Show(Ex.Message, Utils.GetMessage("Message_0002"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             finally
             {
