@@ -16,6 +16,7 @@ namespace Extensibility {
         void OnConnection(object Application, ext_ConnectMode ConnectMode, object AddInInst, ref Array custom);
         void OnDisconnection(ext_DisconnectMode RemoveMode, ref Array custom);
         void OnAddInsUpdate(ref Array custom);
+        void OnStartupComplete(ref Array custom);
         void OnBeginShutdown(ref Array custom);
     }
 }

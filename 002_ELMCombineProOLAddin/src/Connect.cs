@@ -140,7 +140,7 @@ namespace ELMCombineProOLAddin
         /// in fields so their event sinks stay alive; a local reference could be collected and the
         /// events would stop firing.
         /// </summary>
-        private void OnStartupComplete(ref Array custom)
+        public void OnStartupComplete(ref Array custom)
         {
             // ActiveExplorer can be null when Outlook starts without a main window, in which case
             // the Close subscription below throws.
@@ -906,6 +906,7 @@ namespace ELMCombineProOLAddin
                 // rebuilding them.
                 frmOptions fOption = new frmOptions();
                 fOption.ShowDialog();
+                fOption.Dispose();
                 if (!PublicClass.GetAddinStatus())
                 {
                     olAddInInstance.Connect = false;

@@ -41,10 +41,11 @@ namespace ELMCombineProOLAddin.Office2007
             get;
         }
         /// <summary>
-        /// Keeps Width at its slot. Removing any gap shifts later calls to the wrong native method.
+        /// Reserves the two slots of Height, keeping Width at its slot. Removing any gap shifts
+        /// later calls to the wrong native method.
         /// </summary>
         [SpecialName]
-        void _VtblGap_1();
+        void _VtblGap2_2();
         [DispId(6)]
         int Width
         {
@@ -54,8 +55,6 @@ namespace ELMCombineProOLAddin.Office2007
             [param: In]
             set;
         }
-        [SpecialName]
-        void _VtblGap7_3();
         [DispId(7)]
         MsoCTPDockPosition DockPosition
         {
