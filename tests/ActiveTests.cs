@@ -62,7 +62,7 @@ namespace Tests {
                 Assert.False(Ui.Get<Button>(wizard, "btnNext").Enabled);
                 Box(3).Text = "";
                 Ui.Raise(Box(3), "OnKeyDown", new KeyEventArgs(Keys.Back));
-                Assert.Same(Box(4), wizard.ActiveControl);
+                Assert.Same(Box(2), wizard.ActiveControl);
                 wizard.Close();
             });
         }

@@ -260,7 +260,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
                     return false;
                 }
 
-                if (!Regex.IsMatch(this.txtEmail.Text.Trim(), @"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*")) {
+                if (!Regex.IsMatch(this.txtEmail.Text.Trim(), @"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$")) {
                     MessageBox.Show(Utils.GetMessage("60080"), Utils.GetMessage("60036"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtEmail.Focus();
                     return false;
@@ -490,16 +490,14 @@ namespace ZenmeNex.EasyLinkMail.Active {
                     TextBox tb = sender as TextBox;
 
                     if (tb.Text == "") {
-                        if (tb == this.txtSerialNo1) {
-                            this.txtSerialNo2.Focus();
-                        } else if (tb == this.txtSerialNo2) {
-                            this.txtSerialNo3.Focus();
+                        if (tb == this.txtSerialNo2) {
+                            this.txtSerialNo1.Focus();
                         } else if (tb == this.txtSerialNo3) {
-                            this.txtSerialNo4.Focus();
+                            this.txtSerialNo2.Focus();
                         } else if (tb == this.txtSerialNo4) {
-                            this.txtSerialNo5.Focus();
+                            this.txtSerialNo3.Focus();
                         } else if (tb == this.txtSerialNo5) {
-                            this.btnNext.Focus();
+                            this.txtSerialNo4.Focus();
                         }
                     }
                 }
