@@ -1,15 +1,15 @@
 namespace DiagnosisEasyMailTool {
     internal class DiagnosisProgressEventArgs : System.EventArgs {
         private readonly int mGroupIndex;
-        private readonly string mInfomation;
+        private readonly string mInformation;
         private readonly int mValue;
 
         /// <summary>
         /// Arguments are group, value, then text. Callers pass empty text when a step passed.
         /// </summary>
-        public DiagnosisProgressEventArgs(int groupIndex,int value,string infomation) {
+        public DiagnosisProgressEventArgs(int groupIndex,int value,string information) {
             mGroupIndex = groupIndex;
-            mInfomation = infomation;
+            mInformation = information;
             mValue = value;
         }
 
@@ -21,8 +21,8 @@ namespace DiagnosisEasyMailTool {
             get { return mValue; }
         }
 
-        public string Inofmation {
-            get { return mInfomation; }
+        public string Information {
+            get { return mInformation; }
         }
     }
 }

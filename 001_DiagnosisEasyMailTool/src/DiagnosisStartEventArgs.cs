@@ -1,22 +1,22 @@
 namespace DiagnosisEasyMailTool {
     internal class DiagnosisStartEventArgs : System.EventArgs {
         private readonly int mMax;
-        private readonly string mInfomation;
+        private readonly string mInformation;
 
         /// <summary>
         /// A group starts: its text and the progress bar's maximum.
         /// </summary>
-        public DiagnosisStartEventArgs(int max, string infomation) {
+        public DiagnosisStartEventArgs(int max, string information) {
             mMax = max;
-            mInfomation = infomation;
+            mInformation = information;
         }
 
         public int Max {
             get { return mMax; }
         }
 
-        public string Inofmation {
-            get { return mInfomation; }
+        public string Information {
+            get { return mInformation; }
         }
     }
 }

@@ -93,24 +93,24 @@ namespace DiagnosisEasyMailTool
             OnProgressRaise(1, 1, "");
 
             // LoadBehavior 2 means the add-in is not loaded; a missing value counts as 2.
-            string classId = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
-            bool end = Utils.GetRegVal(Registry.CurrentUser, classId, "LoadBehavior", 2) == 2;
+            string addinKey = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
+            bool loadBehaviorReset = Utils.GetRegVal(Registry.CurrentUser, addinKey, "LoadBehavior", 2) == 2;
             string info = "";
-            if (end)
+            if (loadBehaviorReset)
             {
-                Utils.SetRegVal(Registry.CurrentUser, classId, "LoadBehavior", 3);
+                Utils.SetRegVal(Registry.CurrentUser, addinKey, "LoadBehavior", 3);
                 info = Utils.GetMessage("Message_0018").Replace("%", "ELMCombinePro");
             }
             OnProgressRaise(1, 2, info);
 
-            bool ok1 = false;
-            if (end)
+            bool disabledItemsFound = false;
+            if (loadBehaviorReset)
             {
                 info = "";
                 string disabled1 = "Software\\Microsoft\\Office\\11.0\\Outlook\\Resiliency\\DisabledItems";
                 string disabled2 = "Software\\Microsoft\\Office\\12.0\\Outlook\\Resiliency\\DisabledItems";
-                ok1 = Utils.ExistsKey(Registry.CurrentUser, disabled1) || Utils.ExistsKey(Registry.CurrentUser, disabled2);
-                if (ok1)
+                disabledItemsFound = Utils.ExistsKey(Registry.CurrentUser, disabled1) || Utils.ExistsKey(Registry.CurrentUser, disabled2);
+                if (disabledItemsFound)
                 {
                     RenameRegKeyName(Registry.CurrentUser, disabled1, disabled1 + ".old");
                     RenameRegKeyName(Registry.CurrentUser, disabled2, disabled2 + ".old");
@@ -118,7 +118,7 @@ namespace DiagnosisEasyMailTool
                 }
                 OnProgressRaise(1, 3, info);
             }
-            OnCompletedRaise(!ok1 && !end, 1);
+            OnCompletedRaise(!disabledItemsFound && !loadBehaviorReset, 1);
         }
 
         /// <summary>

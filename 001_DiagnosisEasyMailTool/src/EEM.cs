@@ -12,27 +12,23 @@ namespace DiagnosisEasyMailTool
     {
         #region Constant Definitions
 
-        #region 1
         /// <summary>
         /// Semicolon-separated. Each entry costs one progress step, so the maximum passed to
         /// OnStartRaise has to cover these entries, the resource folders and the steps of the base
         /// class.
         /// </summary>
         const string Files = "EMEOLAddin.dll;EMEClassLibrary.dll;EasyLinkMail_Export_Pro.exe;EMELib.dll;EMEOLAddin.dll.config;Interop.EMELib.dll;EMEActivetion.exe;EMEActivetion.exe.config;Microsoft.Office.Interop.Excel.dll;EMEResources.reg;PSTaskDialog.dll;EasyLinkMail_Export_Pro.reg";
-        #endregion
         const string COMFile = "EMELib.dll";
         const string COMFileClass = "EMELib.CEMEApiClass";
         const string NetFile = "EMEOLAddin.dll";
         const string NetFileClass = "EMEOLAddin.Connect";
         const string RegisterFiles = "EMEResources.reg;EasyLinkMail_Export_Pro.reg";
 
-        #region 1
         /// <summary>
         /// One progress step per folder, not per resource file.
         /// </summary>
         const string ResourceFolder = "zh-CHS";
         const string ResourceNames = "EMEClassLibrary.resources.dll;EMEOLAddin.resources.dll";
-        #endregion
         #endregion
 
         public EEM()
@@ -149,30 +145,30 @@ namespace DiagnosisEasyMailTool
             OnStartRaise(3, Utils.GetMessage("Message_0017"));
             OnProgressRaise(1, 1, "");
 
-            bool end = false;
+            bool loadBehaviorReset = false;
 
             // LoadBehavior 2 means the addin is not loaded;  Get addin key by classid
-            string classId = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
+            string addinKey = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
             // A missing key or value defaults to 2, so an add-in with no LoadBehavior is also
             // switched to 3, which loads it at startup.
-            if (Utils.GetRegVal(Microsoft.Win32.Registry.CurrentUser, classId, "LoadBehavior", 2) == 2 )
+            if (Utils.GetRegVal(Microsoft.Win32.Registry.CurrentUser, addinKey, "LoadBehavior", 2) == 2 )
             {
-                end = true;
+                loadBehaviorReset = true;
             }
             string info = "";
-            if (end)
+            if (loadBehaviorReset)
             {
                 // Set the LoadBehavior to 3
-                Utils.SetRegVal(Microsoft.Win32.Registry.CurrentUser, classId, "LoadBehavior", 3);
+                Utils.SetRegVal(Microsoft.Win32.Registry.CurrentUser, addinKey, "LoadBehavior", 3);
                 info = Utils.GetMessage("Message_0018").Replace("%", "EasyExportMail");
             }
             OnProgressRaise(1, 2, info);
 
             // **** Check CurrentUser disable item
             info = "";
-            bool ok1 = false;
+            bool disabledItemsFound = false;
             // The disabled-items keys are only touched when LoadBehavior had to be changed.
-            if (end)
+            if (loadBehaviorReset)
             {
                 string disabled1 = "Software\\Microsoft\\Office\\11.0\\Outlook\\Resiliency\\DisabledItems";
                 string disabled2 = "Software\\Microsoft\\Office\\12.0\\Outlook\\Resiliency\\DisabledItems";
@@ -180,9 +176,9 @@ namespace DiagnosisEasyMailTool
                 // Find the diabled item
                 if (Utils.ExistsKey(Microsoft.Win32.Registry.CurrentUser, disabled1) || Utils.ExistsKey (Microsoft.Win32.Registry.CurrentUser ,disabled2 ) )
                 {
-                    ok1 = true;
+                    disabledItemsFound = true;
                 }
-                if (ok1)
+                if (disabledItemsFound)
                 {
                     // Both renames run even if only one key exists. RenameRegKeyName skips a key
                     // that is absent.
@@ -193,9 +189,9 @@ namespace DiagnosisEasyMailTool
                 OnProgressRaise(1, 3, info);
             }
 
-            // ok1 can only be true when end is true. The group shows success only when nothing had
-            // to be repaired.
-            OnCompletedRaise(!ok1 && !end, 1);
+            // disabledItemsFound can only be true when loadBehaviorReset is true. The group shows
+            // success only when nothing had to be repaired.
+            OnCompletedRaise(!disabledItemsFound && !loadBehaviorReset, 1);
 
         }
 

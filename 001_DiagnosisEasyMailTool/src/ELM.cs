@@ -31,47 +31,47 @@ namespace DiagnosisEasyMailTool {
             // 15 file checks, one MD5.dll check and 3 resource folders add 19 steps here. An empty
             // message means the step passed.
             string[] sFiles = Files.Split(';');
-            string sInfomation = "";
+            string sInformation = "";
             foreach (string s in sFiles) {
                 mStep++;
-                sInfomation = "";
+                sInformation = "";
                 sFile = sPath + "\\" + s;
                 if (!System.IO.File.Exists(sFile)) {
-                    sInfomation = Utils.GetMessage("Message_0013").Replace("%",s);
+                    sInformation = Utils.GetMessage("Message_0013").Replace("%",s);
                     mSuccessful = false;
                 }
-                OnProgressRaise(3,mStep,sInfomation);
+                OnProgressRaise(3,mStep,sInformation);
             }
 
             //检查EasyLinkMailConfig.exe依赖文件是否存在
-            sInfomation = "";
+            sInformation = "";
             mStep++;
             // A missing MD5.dll is reported but does not clear mSuccessful.
             if (!System.IO.File.Exists(System.Environment.GetFolderPath(System.Environment.SpecialFolder.System) + "\\MD5.dll")) {
-                sInfomation = Utils.GetMessage("Message_0013").Replace("%", "MD5.dll");
+                sInformation = Utils.GetMessage("Message_0013").Replace("%", "MD5.dll");
             }
-            OnProgressRaise(3,mStep, sInfomation);
+            OnProgressRaise(3,mStep, sInformation);
 
             //检查资源文件
             string[] sResourceFolder = ResourceFolder.Split(';');
             foreach (string s in sResourceFolder) {
                 mStep++;
-                sInfomation = "";
+                sInformation = "";
                 // A folder gets one message whether the folder or any of its resource files is
                 // missing. Further misses overwrite the same text.
                 if (!System.IO.Directory.Exists(sPath + "\\" + s)) {
-                    sInfomation = Utils.GetMessage("Message_0016");
+                    sInformation = Utils.GetMessage("Message_0016");
                     mSuccessful = false;
                 } else {
                     string[] sResources = ResourceNames.Split(';');
                     foreach (string sResource in sResources) {
                         if (!System.IO.File.Exists(sPath + "\\" + s + "\\" + sResource)) {
-                            sInfomation = Utils.GetMessage("Message_0016");
+                            sInformation = Utils.GetMessage("Message_0016");
                             mSuccessful = false;
                         }
                     }//Foreach
                 }
-                OnProgressRaise(3, mStep, sInfomation);
+                OnProgressRaise(3, mStep, sInformation);
             }//Foreach
         }
 
@@ -80,7 +80,7 @@ namespace DiagnosisEasyMailTool {
             //基类检查
             base.DiagnosisCOMComponentRegist();
             string sPath = Utils.GetApplicationPath();
-            string sInfomation = "";
+            string sInformation = "";
             //检查SbmLib.dll是否注册
             mStep++;
             // Checked through the interop assembly and class name. On failure the native
@@ -88,28 +88,28 @@ namespace DiagnosisEasyMailTool {
             // not checked a second time.
             if (!Utils.CheckIfComponmentRegistIsSuccessful(sPath + "\\Interop.SbmLib.dll", COMFileClass)) {
                 RegistCOMComponment(sPath + "\\SbmLib.dll");
-                sInfomation = Utils.GetMessage("Message_0014").Replace("%", COMFile);
+                sInformation = Utils.GetMessage("Message_0014").Replace("%", COMFile);
                 mSuccessful = false;
             }
-            OnProgressRaise(3, mStep, sInfomation);
+            OnProgressRaise(3, mStep, sInformation);
 
             //部分系统在注册OutlookEasyLinkMailAddin.dll时，RegistAsmUtil.RegistAssembly返回false，故增加强制注册
-            sInfomation = "";
+            sInformation = "";
             mStep++;
             // Always runs and never fails the step. If Install.bat is absent it is skipped without
             // a message.
             RegistNetComponment(sPath + "\\Install.bat");
-            OnProgressRaise(3, mStep, sInfomation);
+            OnProgressRaise(3, mStep, sInformation);
 
             //检查MD5Lib.dll是否注册
-            sInfomation = "";
+            sInformation = "";
             mStep++;
             if (!Utils.CheckIfComponmentRegistIsSuccessful(sPath + "\\Interop.MD5Lib.dll", "MD5Lib.MD5_ObjectClass")) {
                 RegistCOMComponment(System.Environment.GetFolderPath(System.Environment.SpecialFolder.System) + "\\MD5.dll");
-                sInfomation = Utils.GetMessage("Message_0014").Replace("%", "MD5.dll");
+                sInformation = Utils.GetMessage("Message_0014").Replace("%", "MD5.dll");
                 mSuccessful = false;
             }
-            OnProgressRaise(3,mStep, sInfomation);
+            OnProgressRaise(3,mStep, sInformation);
             // The file checks raise no completion of their own, so this group 3 completion covers
             // both them and the checks above.
             OnCompletedRaise(mSuccessful,3);

@@ -12,27 +12,23 @@ namespace DiagnosisEasyMailTool
     {
         #region Constant Definitions
 
-        #region 1
         /// <summary>
         /// Semicolon-separated, one progress step per entry. The maximum passed to OnStartRaise
         /// must cover these, the MD5 check, the two resource folders and the steps of the base
         /// class.
         /// </summary>
         const string Files = "EasyMailTrimmer.dll;EasyMailTrimmerOLAddin.dll;EasyMailTrimmerOLAddin.dll.config;EasyMailTrimmerOptions.exe;DevComponents.DotNetBar2.dll;EMTActivate.exe;EMTActivate.exe.config;EMTreg.reg;EMTResources.reg;Interop.EMTLib.dll;Interop.MD5Lib.dll;ZenmeNex.EasyLinkMail.Active.dll;ZenmeNex.EasyLinkMail.Active.dll.config;ZenmeNex.EasyLinkMail.Active.XmlSerializers.dll;EasyMailTrimmerCategoryClean.exe;EasyMailTrimmerCategoryGen.exe";
-        #endregion
         const string COMFile = "EMTLib.dll";
         const string COMFileClass = "EMTLib.CEMTApiClass";
         const string NetFile = "EasyMailTrimmerOLAddin.dll";
         const string NetFileClass = "EasyMailTrimmerOLAddin.Connect";
         const string RegisterFiles = "EMTreg.reg;EMTResources.reg";
 
-        #region 1
         /// <summary>
         /// Two folders, so two steps. Each folder must contain every name in ResourceNames.
         /// </summary>
         const string ResourceFolder = "zh-CHS;zh-CHT";
         const string ResourceNames = "EasyMailTrimmer.resources.dll;EasyMailTrimmerOLAddin.resources.dll;ZenmeNex.EasyLinkMail.Active.resources.dll";
-        #endregion
         #endregion
 
         public EMT()
@@ -158,29 +154,29 @@ namespace DiagnosisEasyMailTool
             OnStartRaise(3, Utils.GetMessage("Message_0017"));
             OnProgressRaise(1, 1, "");
 
-            bool end = false;
+            bool loadBehaviorReset = false;
 
             // LoadBehavior 2 means the addin is not loaded;  Get addin key by classid
-            string classId = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
+            string addinKey = "Software\\Microsoft\\Office\\Outlook\\Addins\\" + NetFileClass;
             // A missing value defaults to 2, so an absent LoadBehavior is also set to 3.
-            if (Utils.GetRegVal(Microsoft.Win32.Registry.CurrentUser, classId, "LoadBehavior", 2) == 2 )
+            if (Utils.GetRegVal(Microsoft.Win32.Registry.CurrentUser, addinKey, "LoadBehavior", 2) == 2 )
             {
-                end = true;
+                loadBehaviorReset = true;
             }
             string info = "";
-            if (end)
+            if (loadBehaviorReset)
             {
                 // Set the LoadBehavior to 3
-                Utils.SetRegVal(Microsoft.Win32.Registry.CurrentUser, classId, "LoadBehavior", 3);
+                Utils.SetRegVal(Microsoft.Win32.Registry.CurrentUser, addinKey, "LoadBehavior", 3);
                 info = Utils.GetMessage("Message_0018").Replace("%", "EasyMailTrimmer");
             }
             OnProgressRaise(1, 2, info);
 
             // **** Check CurrentUser disable item
             info = "";
-            bool ok1 = false;
+            bool disabledItemsFound = false;
             // The disabled-items keys are only handled when LoadBehavior had to be changed.
-            if (end)
+            if (loadBehaviorReset)
             {
                 string disabled1 = "Software\\Microsoft\\Office\\11.0\\Outlook\\Resiliency\\DisabledItems";
                 string disabled2 = "Software\\Microsoft\\Office\\12.0\\Outlook\\Resiliency\\DisabledItems";
@@ -188,9 +184,9 @@ namespace DiagnosisEasyMailTool
                 // Find the diabled item
                 if (Utils.ExistsKey(Microsoft.Win32.Registry.CurrentUser, disabled1) || Utils.ExistsKey (Microsoft.Win32.Registry.CurrentUser ,disabled2))
                 {
-                    ok1 = true;
+                    disabledItemsFound = true;
                 }
-                if (ok1)
+                if (disabledItemsFound)
                 {
                     // Both renames run even if only one key exists. A missing key is skipped.
                     RenameRegKeyName(Microsoft.Win32.Registry.CurrentUser, disabled1, disabled1 + ".old");
@@ -200,8 +196,8 @@ namespace DiagnosisEasyMailTool
                 OnProgressRaise(1, 3, info);
             }
 
-            // ok1 implies end, so success means no repair was needed.
-            OnCompletedRaise(!ok1 && !end, 1);
+            // disabledItemsFound implies loadBehaviorReset, so success means no repair was needed.
+            OnCompletedRaise(!disabledItemsFound && !loadBehaviorReset, 1);
 
         }
 

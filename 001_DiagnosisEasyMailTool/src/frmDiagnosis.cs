@@ -119,7 +119,7 @@ namespace DiagnosisEasyMailTool
             System.Windows.Forms.Application.DoEvents();
             if (e.Successful)
             {
-                ListViewItem item = lvInfomation.Items.Add(Utils.GetMessage("Message_0004")) as ListViewItem;
+                ListViewItem item = lvInfomation.Items.Add(Utils.GetMessage("Message_0004"));
                 // GroupIndex must be 0 to 4, matching the five groups added in the designer.
                 item.Group = lvInfomation.Groups[e.GroupIndex];
             }
@@ -160,9 +160,9 @@ namespace DiagnosisEasyMailTool
             System.Windows.Forms.Application.DoEvents();
             lvInfomation.BeginUpdate();
             // Steps with empty info only move the bar.
-            if (e.Inofmation.Length > 0)
+            if (e.Information.Length > 0)
             {
-                ListViewItem item = lvInfomation.Items.Add(e.Inofmation) as ListViewItem;
+                ListViewItem item = lvInfomation.Items.Add(e.Information);
                 item.Group = lvInfomation.Groups[e.GroupIndex];
             }
             // Clamped because setting Value above Maximum throws ArgumentOutOfRangeException. A
@@ -177,7 +177,7 @@ namespace DiagnosisEasyMailTool
         void em_DiagnosisStartEventHandler(object sender, DiagnosisStartEventArgs e)
         {
             System.Windows.Forms.Application.DoEvents();
-            lblDiagnosisInfo.Text = e.Inofmation;
+            lblDiagnosisInfo.Text = e.Information;
             // Each group restarts the bar with its own maximum.
             progressBar.Maximum = e.Max;
             progressBar.Minimum = 0;
