@@ -319,11 +319,9 @@ namespace ELMCombineProOLAddin
             {
                 if (newInspectors != null)
                 {
-                    NewInspector newInspector;
                     try
                     {
-                        newInspector = newInspectors[e.ID];
-                        newInspector.RemoveToolbar();
+                        newInspectors[e.ID].RemoveToolbar();
                     }
                     catch { }
 
@@ -691,7 +689,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
                 isActived = PublicClass.CheckIsActived();
                 if (isActived)
@@ -717,7 +715,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
 
                 isActived = PublicClass.CheckIsActived();
@@ -744,7 +742,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
 
                 isActived = PublicClass.CheckIsActived();
@@ -808,7 +806,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
 
                 isActived = PublicClass.CheckIsActived();
@@ -838,7 +836,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
                 PublicClass.OpenAboutForm();
             }
@@ -879,7 +877,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
                 RDOSession rdoSession = new RDOSessionClass();
                 rdoSession.Logon("", "", false, true);
@@ -898,7 +896,7 @@ namespace ELMCombineProOLAddin
                 string culture = PublicClass.GetCurrentCultureLanguage();
                 if (!string.Equals(Thread.CurrentThread.CurrentCulture.Name, culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    PublicClass.SetCurrnetThreadCulture();
+                    PublicClass.SetCurrentThreadCulture();
                 }
 
                 // Options may disable the add-in or change language. Disabling disconnects
@@ -993,13 +991,10 @@ namespace ELMCombineProOLAddin
         {
             if (ribbonID.IndexOf("Microsoft.Outlook.Mail", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                PublicClass.SetCurrnetThreadCulture();
-                string menuXml;
-                menuXml = ELMCombineProOLAddin.Properties.Resources.RibbonX.
+                PublicClass.SetCurrentThreadCulture();
+                return ELMCombineProOLAddin.Properties.Resources.RibbonX.
                                             Replace("{0}", Utils.GetMessage("ribbonMenuAppendEmailtoThread")).
                                             Replace("{1}", Utils.GetMessage("conversationTab"));
-
-                return menuXml;
             }
             else
                 return "";

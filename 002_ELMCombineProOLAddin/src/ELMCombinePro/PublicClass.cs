@@ -45,7 +45,7 @@ namespace ELMCombinePro
             return GetOption("Language", "en-us");
         }
 
-        public static void SetCurrnetThreadCulture()
+        public static void SetCurrentThreadCulture()
         {
             CultureInfo culture = new CultureInfo(GetCurrentCultureLanguage());
             Thread.CurrentThread.CurrentCulture = culture;
