@@ -485,7 +485,7 @@ namespace ZenmeNex.EasyLinkMail.Active {
                     this.isCopy = false;
                 }
 
-                if (!e.Control && !e.Alt && !e.Shift && e.KeyValue == 8) {
+                if (!e.Control && !e.Alt && !e.Shift && e.KeyCode == Keys.Back) {
                     //Back space
                     TextBox tb = sender as TextBox;
 
